@@ -171,13 +171,16 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                         var wickPercOpen = (High[0] - Open[0]) / range;
                         var wickPercClose = (High[0] - Close[0]) / range;
                         var wickPercMin = .45;
-                        //Use the EMAs to calculate Slope
-                        Slope(EMA(200), 10, 0);
-                        Slope(EMA(200), 10, 1);
-                        Slope(EMA(50), 10, 0);
-                        Slope(EMA(50), 10, 1);
-                        Slope(EMA(20), 10, 0);
-                        Slope(EMA(20), 10, 1);
+                        //Use the EMAs to calculate Slope, once ten bars back exist
+                        if (CurrentBar >= 10)
+                        {
+                            Slope(EMA(200), 10, 0);
+                            Slope(EMA(200), 10, 1);
+                            Slope(EMA(50), 10, 0);
+                            Slope(EMA(50), 10, 1);
+                            Slope(EMA(20), 10, 0);
+                            Slope(EMA(20), 10, 1);
+                        }
 
 
                         if (bShowCandleReversal)

@@ -149,14 +149,18 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				// 0.45: both ratios must reach 45% of the bar's range.
 				double dRatio		= 45.0 / 100.0;
 
-				Slope(EMA(200), 10, 0);
-				Slope(EMA(200), 10, 1);
+				// Slope reads ten bars back, so it waits until they exist.
+				if (CurrentBar >= 10)
+				{
+					Slope(EMA(200), 10, 0);
+					Slope(EMA(200), 10, 1);
 
-				Slope(EMA(50), 10, 0);
-				Slope(EMA(50), 10, 1);
+					Slope(EMA(50), 10, 0);
+					Slope(EMA(50), 10, 1);
 
-				Slope(EMA(20), 10, 0);
-				Slope(EMA(20), 10, 1);
+					Slope(EMA(20), 10, 0);
+					Slope(EMA(20), 10, 1);
+				}
 
 
 				#endregion;
