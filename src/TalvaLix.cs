@@ -511,12 +511,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                             nTotalTicksProfit = (int)(Math.Abs(High[0] - dEntryPrice) / TickSize);
                         }
 
-                    // Distance is taken as an absolute value, so a close on the wrong side of the
-                    // entry still counts as positive ticks.
-                    nTicksProfit = (int)(Math.Abs(Close[0] - dEntryPrice) / TickSize);
+                    // A close on the losing side of the entry counts as negative ticks.
+                    nTicksProfit = (int)((Close[0] - dEntryPrice) / TickSize);
                     // The share of the best excursion that has been given back. For example, 3
-                    // current ticks against 12 best ticks gives 75.0.
-                    var dPercentProfit = Math.Round((1 - ((double)nTicksProfit / (double)nTotalTicksProfit)) * 100, 1);
+                    // current ticks against 12 best ticks gives 75.0. It reads 0 until there is
+                    // a best excursion.
+                    var dPercentProfit = nTotalTicksProfit == 0 ? 0 : Math.Round((1 - ((double)nTicksProfit / (double)nTotalTicksProfit)) * 100, 1);
                     if (bDisplayLiveText)
                     {
                         // A fixed tag keeps a single readout in the top-right corner, overwritten
@@ -535,8 +535,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                             nTotalTicksProfit = (int)(Math.Abs(Low[0] - dEntryPrice) / TickSize);
                         }
 
-                    nTicksProfit = (int)(Math.Abs(Close[0] - dEntryPrice) / TickSize);
-                    var dPercentProfit = Math.Round((1 - ((double)nTicksProfit / (double)nTotalTicksProfit)) * 100, 1);
+                    nTicksProfit = (int)((dEntryPrice - Close[0]) / TickSize);
+                    var dPercentProfit = nTotalTicksProfit == 0 ? 0 : Math.Round((1 - ((double)nTicksProfit / (double)nTotalTicksProfit)) * 100, 1);
                     if (bDisplayLiveText)
                     {
                         Draw.TextFixed(this, "Profit", nTicksProfit.ToString() + "/" + nTotalTicksProfit.ToString() + "\n" + dPercentProfit.ToString() + " %", TextPosition.TopRight, pPriceLineDownColor, fTextFont, Brushes.Transparent, Brushes.Transparent, 0);
