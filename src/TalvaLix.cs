@@ -44,7 +44,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
         private bool bSuperTrendCrossoverPriceActivated;
         private double dStartPrice;
         private double dHighLowPrice;
-        private bool bIsUptrend;
+        private bool bIsDowntrend;
         private SimpleFont fTextFont = new SimpleFont("Arial", 10) { Size = 10, Bold = true };
 
         //=====================
@@ -321,13 +321,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 
 
                         bSuperTrendCrossoverPriceActivated = true;
-                        // After an up-cross, bIsUptrend is set to false. The rest of the code
-                        // reads false as the rising side: green background, tracking new highs and
-                        // measuring profit from a low entry. Flipping this flag alone would invert
-                        // all of those at once.
+                        // After an up-cross, bIsDowntrend is false: the rising side, with the
+                        // uptrend background, tracking new highs and measuring profit from a low
+                        // entry.
                         dStartPrice = High[0];
                         dHighLowPrice = Low[0];
-                        bIsUptrend = false;
+                        bIsDowntrend = false;
                     }
 
                     else if (bSuperTrendCrossedUp && MajorTrend[0] < 0)
@@ -382,7 +381,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                         bSuperTrendCrossoverPriceActivated = true;
                         dStartPrice = Low[0];
                         dHighLowPrice = High[0];
-                        bIsUptrend = true;
+                        bIsDowntrend = true;
                         PlotBrushes[1][0] = pPriceLineDownColor;
                     }
 
@@ -391,7 +390,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                     if (bSuperTrendCrossoverPriceActivated)
                     {
                         CrossOverPrice[0] = dSuperTrendCrossoverPrice;
-                        if (bIsUptrend)
+                        if (bIsDowntrend)
                         {
                             PlotBrushes[1][0] = pPriceLineDownColor;
 
@@ -405,11 +404,11 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                         // Tracks the furthest price reached since the crossover: highs on the
                         // rising side, lows on the falling side. This becomes dHighLowPrice for
                         // the next range label.
-                        if (bIsUptrend == false && High[0] > dHighLowPrice)
+                        if (bIsDowntrend == false && High[0] > dHighLowPrice)
                         {
                             dHighLowPrice = High[0];
                         }
-                        else if (bIsUptrend == true && Low[0] < dHighLowPrice)
+                        else if (bIsDowntrend == true && Low[0] < dHighLowPrice)
                         {
                             dHighLowPrice = Low[0];
                         }
@@ -417,7 +416,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 
 
                     //Sets the Background to the uptrend color
-                    if (bIsUptrend == false)
+                    if (bIsDowntrend == false)
                     {
                         if (bShowTrendBackground)
                         {
@@ -434,7 +433,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                             BackBrushAll = opacBrush;
                         }
                     }
-                    else if (bIsUptrend && bShowTrendBackground)
+                    else if (bIsDowntrend && bShowTrendBackground)
                     {
                         BackBrushAll = pDowntrendBackgroundColor;
                         var opacBrush = BackBrushAll.Clone();
@@ -500,7 +499,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             {
 
                 //OBVIVAN Profit Meter
-                if (bIsUptrend == false)
+                if (bIsDowntrend == false)
                 {
                     // The best excursion only ever grows during a move. It resets only at a
                     // crossover.
@@ -524,7 +523,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                         Draw.TextFixed(this, "Profit", nTicksProfit.ToString() + "/" + nTotalTicksProfit.ToString() + "\n" + dPercentProfit.ToString() + " %", TextPosition.TopRight, pPriceLineUpColor, fTextFont, Brushes.Transparent, Brushes.Transparent, 0);
                     }
                 }
-                if (bIsUptrend)
+                if (bIsDowntrend)
                 {
                     // This mirrors the rising side for the falling move: the excursion is measured
                     // down from the entry high.

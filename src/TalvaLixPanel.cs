@@ -28,7 +28,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		private bool						bSuperTrendCrossoverPriceActivated = false;
 		private double						dStartPrice = 0;
 		private double						dHighLowPrice = 0;
-		private bool						bIsUptrend = false;
+		private bool						bIsDowntrend = false;
 		private double						dMomentumPrice = 0;
 		private bool						bStrongUp = false;
 
@@ -258,10 +258,10 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					dStartPrice					= High[0];
 					dHighLowPrice				= Low[0];
 
-					// After an up-crossing bIsUptrend is false. That selects the uptrend
+					// After an up-crossing bIsDowntrend is false. That selects the uptrend
 					// background below. A down-crossing sets it true, which selects the downtrend
 					// background.
-					bIsUptrend					 = false;
+					bIsDowntrend					 = false;
 				}
 
 				// Check if crossover down condition matched
@@ -294,12 +294,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					if (bPlaySound)
 						base.PlaySound(CrossoverDownFile);
 
-					bIsUptrend = true;
+					bIsDowntrend = true;
 				}
 
 
 
-				if (!bIsUptrend)
+				if (!bIsDowntrend)
 				{
 					if (bShowTrendBackground)
 					{
@@ -313,7 +313,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 						BackBrushAll = brush;
 					}
 				}
-				else if (bIsUptrend)
+				else if (bIsDowntrend)
 				{
 					if (bShowTrendBackground)
 					{
