@@ -144,8 +144,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				double dOpenRatio	= (Open[0] - Low[0]) / dRange;
 				double dCloseRatio	= (Close[0] - Low[0]) / dRange;
 
-				double dTopWicks	= (High[0] - Open[0]) / dRange;
-				double dLowerWicks	= (High[0] - Close[0]) / dRange;
+				double dOpenWickRatio	= (High[0] - Open[0]) / dRange;
+				double dCloseWickRatio	= (High[0] - Close[0]) / dRange;
 				// 0.45: both ratios must reach 45% of the bar's range.
 				double dRatio		= 45.0 / 100.0;
 
@@ -190,7 +190,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 						// When EMA(20) is flat or rising, a bar whose top wick from the open and
 						// distance from the close to the high both reach 45% of the range gets the
 						// downtrend candle colour.
-						if (dTopWicks >= dRatio && dLowerWicks >= dRatio)
+						if (dOpenWickRatio >= dRatio && dCloseWickRatio >= dRatio)
 						{
 							DrawOnPricePanel	= true;
 							BarBrushes[0]		= pDowntrendCandleColor;
