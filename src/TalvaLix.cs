@@ -555,8 +555,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             // ticks gives 45°.
             var dRange = 10;
             var dRiseRun = (dY0 - dY1) / dTickSize;
-            var dAngle = Math.Atan2(dRiseRun, dRange) * 180.0 / Math.PI;
-            return dAngle;
+            return Math.Atan2(dRiseRun, dRange) * 180.0 / Math.PI;
         }
 
         #region Properties

@@ -413,16 +413,11 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		/// </summary>
 		private static double GetAngle(double dY0, double dY1, double dTickSize)
 		{
-			int	 iLookBackBars;
-
-			iLookBackBars								 = 10;
+			int	 iLookBackBars								 = 10;
 
 			double dYAxis								= (dY0 - dY1) / dTickSize;
 
-			// 57.29577951308232 is 180/π, the radians-to-degrees factor.
-			double dAngleVertical						= Math.Atan2(dYAxis, iLookBackBars) * 57.29577951308232;
-
-			return dAngleVertical;
+			return Math.Atan2(dYAxis, iLookBackBars) * (180.0 / Math.PI);
 		}
 		#endregion
 
