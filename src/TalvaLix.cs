@@ -515,7 +515,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                     // The share of the best excursion that has been given back. For example, 3
                     // current ticks against 12 best ticks gives 75.0. It reads 0 until there is
                     // a best excursion.
-                    var dPercentProfit = nTotalTicksProfit == 0 ? 0 : Math.Round((1 - ((double)nTicksProfit / (double)nTotalTicksProfit)) * 100, 1);
+                    var dPercentProfit = nTotalTicksProfit == 0 ? 0 : Math.Round((1 - (double)nTicksProfit / nTotalTicksProfit) * 100, 1);
                     if (bDisplayLiveText)
                     {
                         // A fixed tag keeps a single readout in the top-right corner, overwritten
@@ -535,7 +535,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                         }
 
                     nTicksProfit = (int)((dEntryPrice - Close[0]) / TickSize);
-                    var dPercentProfit = nTotalTicksProfit == 0 ? 0 : Math.Round((1 - ((double)nTicksProfit / (double)nTotalTicksProfit)) * 100, 1);
+                    var dPercentProfit = nTotalTicksProfit == 0 ? 0 : Math.Round((1 - (double)nTicksProfit / nTotalTicksProfit) * 100, 1);
                     if (bDisplayLiveText)
                     {
                         Draw.TextFixed(this, "Profit", nTicksProfit.ToString() + "/" + nTotalTicksProfit.ToString() + "\n" + dPercentProfit.ToString() + " %", TextPosition.TopRight, pPriceLineDownColor, fTextFont, Brushes.Transparent, Brushes.Transparent, 0);
